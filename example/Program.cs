@@ -98,6 +98,8 @@ public static class Host
         if (rect) line += " at " + rect.anchoredPosition;
         if (go.transform.moved) line += " at " + go.transform.position;
         if (go.renderer) line += $" [{go.renderer.material?.name}, width {go.transform.localScale.x:0.##}]";
+        var sound = go.GetComponent<AudioSource>();
+        if (sound && sound.isPlaying) line += $" playing \"{sound.clip.name}\"";
         var camera = go.GetComponent<Camera>();
         if (camera) line += $" field of view {camera.fieldOfView}, turned {go.transform.localRotation.eulerAngles}";
         Console.WriteLine(line);
