@@ -204,6 +204,7 @@ public class UIManager : MonoBehaviour {
         }
         else if (name == "Replay")
         {
+            Time.timeScale = 1.0F;
             interstitial();
             Application.LoadLevel(Application.loadedLevel);
         }

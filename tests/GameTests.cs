@@ -337,6 +337,16 @@ public class GameTests
     }
 
     [Fact]
+    public void ReplayFromThePauseBoxRunsTheReloadedLevel()
+    {
+        Level();
+        Play("click Pause", "click Replay", "wait 3.1");
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.False(Shown("Pause Box"));
+        Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
+    }
+
+    [Fact]
     public void AnEnemyPastTheLastNodeEndsTheGameAndKeepsTheBestScore()
     {
         PlayerPrefs.SetInt("HighScore", 5);
