@@ -8,11 +8,15 @@ using UnityEngine.UI;
 
 public static class Host
 {
+    const string Usage = "commands: click NAME, hold NAME SECONDS, key NAME, swipe DX DY, wait SECONDS, show";
+
     public static void Main()
     {
         Scenes.Register();
         Engine.Load(0);
-        for (string line; !Engine.quit && (line = Console.ReadLine()) != null;) Command(line);
+        for (string line; !Engine.quit && (line = Console.ReadLine()) != null;)
+            try { Command(line); }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { Console.WriteLine(Usage); }
     }
 
     /// <summary>click NAME, hold NAME SECONDS, key NAME, swipe DX DY, wait SECONDS or show.</summary>
@@ -52,7 +56,7 @@ public static class Host
                 foreach (var go in Engine.objects.Where(o => o.transform.parent == null).ToArray()) Show(go, "");
                 break;
             default:
-                Console.WriteLine("commands: click NAME, hold NAME SECONDS, key NAME, swipe DX DY, wait SECONDS, show");
+                Console.WriteLine(Usage);
                 break;
         }
     }

@@ -38,13 +38,12 @@ public static class Scenes
         return button;
     }
 
-    static BoxCollider Box(GameObject go, Vector3 position, Vector3 size, bool trigger = false)
+    static void Box(GameObject go, Vector3 position, Vector3 size, bool trigger = false)
     {
         go.transform.localPosition = position;
         var box = go.AddComponent<BoxCollider>();
         box.size = size;
         box.isTrigger = trigger;
-        return box;
     }
 
     static AudioClip Clip(string name) => new AudioClip { name = name, length = 3 };
@@ -72,12 +71,13 @@ public static class Scenes
         shop.gName = Label("Gun Name", menu.upgradeBox.transform);
         string[] guns = { "25MM", "44MM", "100MM" }, upgrades = { "Damage", "Radius", "Reload" };
         shop.guns = guns.Select(g => new GunLevel { name = g + " Gun" }).ToArray();
+        shop.buttons = new UpgradeButton[3];
         for (int i = 0; i < 3; i++)
         {
             int n = i;
             Press(guns[i], menu.upgradeBox.transform, () => shop.setButtonInfo(n));
             var head = Press(upgrades[i], menu.upgradeBox.transform, () => shop.upgradeWeapon(n)).gameObject;
-            shop.buttons = (shop.buttons ?? new UpgradeButton[0]).Append(new UpgradeButton { buttonHead = head, price = Label("Price", head.transform) }).ToArray();
+            shop.buttons[i] = new UpgradeButton { buttonHead = head, price = Label("Price", head.transform) };
         }
         Press("Close All", menu.upgradeBox.transform, () => menu.buttPlug("Close All"));
     }
