@@ -120,7 +120,7 @@ namespace UnityEngine
             if (m == null) return;
             try
             {
-                if (m.Invoke(c, m.GetParameters().Length == 0 ? null : args) is IEnumerator e) ((MonoBehaviour)c).StartCoroutine(e);
+                if (m.Invoke(c, args) is IEnumerator e) ((MonoBehaviour)c).StartCoroutine(e);
             }
             catch (TargetInvocationException ex)
             {
