@@ -145,6 +145,7 @@ public class UIManager : MonoBehaviour {
             // Wide disables the fire button; every gun choice sets one button black and the other
             // three red.
             changeWeapon(0);
+            amu.resetTimer();
             fireButton.SetActive(false);
         }
         else if (name == "25MM")

@@ -197,7 +197,8 @@ public class GameTests
                 Assert.Equal(button == gun ? Color.black : Color.red, Obj(button).GetComponent<Image>().color);
             Assert.True(Shown("Fire"));
         }
-        Play("click Wide");
+        Obj("Fire").GetComponent<Button>().onDown.Invoke();
+        Assert.DoesNotContain("Exception", Play("click Wide", "wait 1"));
         Assert.False(Shown("Fire"));
         Assert.Equal(60, Camera.main.fieldOfView);
     }
