@@ -29,6 +29,7 @@ public class damageManager : MonoBehaviour {
 
 	public void DamageControl(int d)
 	{
+		if (health < 1) return;
 		health = health - d;
 		colorChanger ();
 		if (health < 1) {
