@@ -7,7 +7,7 @@ public class AmmunitionsManager : MonoBehaviour {
 	public bool fire;
 	public int weaponNumber;
 
-	private RaycastHit ray;	
+	private RaycastHit hit;	
 	private bool fireTimer;
 		
 	private float timer;
@@ -26,35 +26,35 @@ public class AmmunitionsManager : MonoBehaviour {
 				if(timer < Time.time){
 					timer = Time.time + hellfire[weaponNumber].fireRate;
 					fireTimer = true;				
-					goBroke();
+					shoot();
 				}
 			}
 			if(timer < Time.time){
-				goBroke();
+				shoot();
 				timer = Time.time + hellfire[weaponNumber].fireRate;
 			}
 		}
 	}
 	
-	void goBroke(){
+	void shoot(){
 		
 		// A ray that hits nothing within 5000 units deals no damage and spawns no explosion.
-		if(Physics.Raycast(webcam.position, webcam.forward, out ray, 5000)){
+		if(Physics.Raycast(webcam.position, webcam.forward, out hit, 5000)){
 			GameObject[] enemiesNearby;
 			enemiesNearby = GameObject.FindGameObjectsWithTag("Enemy");
 			
 			for(int i = 0; i < enemiesNearby.Length; i++){
-				if(Vector3.Distance(enemiesNearby[i].transform.position, ray.point) < hellfire[weaponNumber].blastRadius){
+				if(Vector3.Distance(enemiesNearby[i].transform.position, hit.point) < hellfire[weaponNumber].blastRadius){
 					// Each damaged enemy within 10 units queues its own radio clip. If blastRadius
 					// is 10 or less, every damaged enemy does.
-					if(Vector3.Distance(enemiesNearby[i].transform.position, ray.point) < 10){
+					if(Vector3.Distance(enemiesNearby[i].transform.position, hit.point) < 10){
 						this.GetComponent<RadioManager>().greatStrike();
 					}
 					// Every object tagged "Enemy" must carry a damageManager.
 					enemiesNearby[i].GetComponent<damageManager>().DamageControl(hellfire[weaponNumber].damage);
 				}
 			}
-			Instantiate(hellfire[weaponNumber].explosion, ray.point, Quaternion.Euler(Vector3.zero));
+			Instantiate(hellfire[weaponNumber].explosion, hit.point, Quaternion.Euler(Vector3.zero));
 		}
 	}
 	

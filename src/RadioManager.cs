@@ -8,13 +8,13 @@ public class RadioManager : MonoBehaviour {
 	public AudioClip bravoClip;
 	public AudioClip[] alertClip;
 	public AudioClip[] randomClip;
-	AudioSource yo;
+	AudioSource radio;
 	public GameObject icon;
 	
 	// Use this for initialization
 	void Start () {
 		icon.SetActive(false);
-		yo = this.GetComponent<AudioSource>();
+		radio = this.GetComponent<AudioSource>();
 		// Needs at least three starting clips. All clips share one AudioSource, so a later clip
 		// cuts off one still playing.
 		StartCoroutine(startingSequence(startingClip[0], 1));
@@ -24,8 +24,8 @@ public class RadioManager : MonoBehaviour {
 	
 	IEnumerator startingSequence(AudioClip ac, float f){
 		yield return new WaitForSeconds(f);
-		yo.audio.clip = ac;
-		yo.audio.Play();
+		radio.audio.clip = ac;
+		radio.audio.Play();
 	}	
 	
 	public void greatStrike(){
@@ -40,7 +40,7 @@ public class RadioManager : MonoBehaviour {
 	}
 	
 	void FixedUpdate(){
-		if(yo.isPlaying){
+		if(radio.isPlaying){
 			icon.SetActive(true);
 		}else{
 			icon.SetActive(false);		

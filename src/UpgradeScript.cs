@@ -103,9 +103,9 @@ public class UpgradeScript : MonoBehaviour{
 		if (i == 0) {
 
 			if (gunNumber == 0) {
-				int tempDamageLevel = PlayerPrefs.GetInt ("25 Damage Level", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("25 Damage Level", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))
@@ -113,9 +113,9 @@ public class UpgradeScript : MonoBehaviour{
 				}
 			} else if (gunNumber == 1) {
 
-				int tempDamageLevel = PlayerPrefs.GetInt ("44 Damage Level", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("44 Damage Level", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))
@@ -125,9 +125,9 @@ public class UpgradeScript : MonoBehaviour{
 			} else if (gunNumber == 2) {
 
 
-				int tempDamageLevel = PlayerPrefs.GetInt ("100 Damage Level", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("100 Damage Level", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))
@@ -139,9 +139,9 @@ public class UpgradeScript : MonoBehaviour{
 
 			if (gunNumber == 0) {
 				
-				int tempDamageLevel = PlayerPrefs.GetInt ("25 Damage Radius", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("25 Damage Radius", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))
@@ -150,9 +150,9 @@ public class UpgradeScript : MonoBehaviour{
 			} else if (gunNumber == 1) {
 
 
-				int tempDamageLevel = PlayerPrefs.GetInt ("44 Damage Radius", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("44 Damage Radius", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))
@@ -161,9 +161,9 @@ public class UpgradeScript : MonoBehaviour{
 			} else if (gunNumber == 2) {
 
 
-				int tempDamageLevel = PlayerPrefs.GetInt ("100 Damage Radius", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("100 Damage Radius", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))
@@ -175,9 +175,9 @@ public class UpgradeScript : MonoBehaviour{
 			if (gunNumber == 0) {
 				
 
-				int tempDamageLevel = PlayerPrefs.GetInt ("25 Reload Time", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("25 Reload Time", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))
@@ -185,9 +185,9 @@ public class UpgradeScript : MonoBehaviour{
 				}
 			} else if (gunNumber == 1) {
 
-				int tempDamageLevel = PlayerPrefs.GetInt ("44 Reload Time", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("44 Reload Time", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))
@@ -195,9 +195,9 @@ public class UpgradeScript : MonoBehaviour{
 				}
 			} else if (gunNumber == 2) {
 
-				int tempDamageLevel = PlayerPrefs.GetInt ("100 Reload Time", 0) + 1;
+				int nextLevel = PlayerPrefs.GetInt ("100 Reload Time", 0) + 1;
 
-				if (tempDamageLevel > 3) {
+				if (nextLevel > 3) {
 					AndroidDialogAndToastBinding.instance.toastLong ("Max Level Reached!");
 				} else {
 					if (checkMoney (i))

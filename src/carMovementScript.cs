@@ -34,20 +34,20 @@ public class carMovementScript : MonoBehaviour {
 	void oneTimeTargetFinder()
 	{
 
-		float temp = Mathf.Infinity;
-		int num = 0;
+		float nearestDistance = Mathf.Infinity;
+		int nearest = 0;
 
 
 		for (int i = 0; i < nodes.Length; i++) {
-			if (Vector3.Distance(transform.position, nodes[i].transform.position) <= temp)
+			if (Vector3.Distance(transform.position, nodes[i].transform.position) <= nearestDistance)
 			{
-				num = i;
-				temp = Vector3.Distance(transform.position, nodes[i].transform.position);
+				nearest = i;
+				nearestDistance = Vector3.Distance(transform.position, nodes[i].transform.position);
 			}
 		}
 
-		target = nodes [num];
-		previous = nodes [num];
+		target = nodes [nearest];
+		previous = nodes [nearest];
 
 	}
 
