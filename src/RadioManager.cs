@@ -24,8 +24,8 @@ public class RadioManager : MonoBehaviour {
 	
 	IEnumerator startingSequence(AudioClip ac, float f){
 		yield return new WaitForSeconds(f);
-		radio.audio.clip = ac;
-		radio.audio.Play();
+		radio.clip = ac;
+		radio.Play();
 	}	
 	
 	public void greatStrike(){

@@ -81,17 +81,13 @@ public class UpgradeScript : MonoBehaviour{
 	bool checkMoney(int i)
 	{
 
-		bool temp;
-
 		if (i == 0) {
-			temp = GetComponent<transactionManager> ().transact(500*guns[gunNumber].damageLevel);
+			return GetComponent<transactionManager> ().transact(500*guns[gunNumber].damageLevel);
 		} else if (i == 1) {
-			temp = GetComponent<transactionManager> ().transact(500*guns[gunNumber].damageRadius);
+			return GetComponent<transactionManager> ().transact(500*guns[gunNumber].damageRadius);
 		} else {
-			temp = GetComponent<transactionManager> ().transact(500*guns[gunNumber].relaodTime);
+			return GetComponent<transactionManager> ().transact(500*guns[gunNumber].relaodTime);
 		}
-
-		return temp;
 	}
 
 

@@ -46,7 +46,7 @@ public class damageManager : MonoBehaviour {
 
 
 		// Bar width is health over max times the original width, e.g. 30/100 gives 30 percent.
-		float percent = ((float)health / (float)maxHealth)*100;
+		float percent = ((float)health / maxHealth)*100;
 
 		float nowWidth = (percent / 100)*maxWidth;
 

@@ -30,8 +30,7 @@ public class levelSelectionManager : MonoBehaviour {
     void Start () {
 
 
-        Vector2 temp = levels[0].rekt.anchoredPosition;
-        target.anchoredPosition = temp;
+        target.anchoredPosition = levels[0].rekt.anchoredPosition;
         title.text = levels[0].name +" | Price:"+ levels[0].price.ToString();
 
         // Level 0 is always owned.
@@ -69,8 +68,7 @@ public class levelSelectionManager : MonoBehaviour {
             if (i < 3)
             {
 
-                Vector2 temp = levels[i].rekt.anchoredPosition;
-                target.anchoredPosition = temp;
+                target.anchoredPosition = levels[i].rekt.anchoredPosition;
                 selected = i;
 
                 title.text = levels[i].name + " | Price:" + levels[i].price.ToString();
