@@ -43,7 +43,6 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public Camera camera => GetComponent<Camera>();
-        public AudioSource audio => GetComponent<AudioSource>();
     }
 
     public class MonoBehaviour : Component
